@@ -26,6 +26,26 @@ class Compolet : IDisposable
     private string modelType;
 
     /// <summary>
+    /// Takes modelType from settingsModelType and creates that model's instance; any other type creates none.
+    /// </summary>
+    public Compolet()
+    {
+        modelType = settingsModelType;
+        if (modelType == "CJ2")
+        {
+            CJ2CompoletInstance = new OMRON.Compolet.CIP.CJ2Compolet();
+        }
+        else if (modelType == "NE1S")
+        {
+            NE1SCompoletInstance = new OMRON.Compolet.CIP.NE1SCompolet();
+        }
+        else if (modelType == "NJ")
+        {
+            NJCompoletInstance = new NJCompolet();
+        }
+    }
+
+    /// <summary>
     /// Clears all three fields, so GetActiveCompoletInstance throws after this runs.
     /// </summary>
     private void ReleaseInstances()
