@@ -155,48 +155,38 @@ class Compolet : IDisposable
     {
         if (modelType == "CJ2")
         {
-            OMRON.Compolet.CIP.CJ2Compolet cJ2Compolet = this.CJ2CompoletInstance;
-            CIPPlcCompolet result;
-            if (cJ2Compolet != null)
+            if (this.CJ2CompoletInstance != null)
             {
-                result = cJ2Compolet;
+                return this.CJ2CompoletInstance;
             }
             else
             {
                 throw new System.Exception("CJ2CompoletInstance null reference");
             }
-            return result;
         }
         else
         {
             if (modelType == "NE1S")
             {
-                OMRON.Compolet.CIP.NE1SCompolet nE1SCompolet = this.NE1SCompoletInstance;
-                CIPPlcCompolet result;
-                if (nE1SCompolet != null)
+                if (this.NE1SCompoletInstance != null)
                 {
-                    result = nE1SCompolet;
+                    return this.NE1SCompoletInstance;
                 }
                 else
                 {
                     throw new System.Exception("NE1SCompoletInstance null reference");
                 }
-                return result;
             }
             else if (modelType == "NJ")
             {
-                NJCompolet nJCompolet = this.NJCompoletInstance;
-                CIPPlcCompolet result;
-                if (nJCompolet != null)
+                if (this.NJCompoletInstance != null)
                 {
-                    result = nJCompolet;
-                    
+                    return this.NJCompoletInstance;
                 }
                 else
                 {
                     throw new System.Exception("NJCompoletInstance null reference,  please check the CIPCompolet.dll version it must be at least 1.3.1.0");
                 }
-                return result;
             }
         }
 
