@@ -99,7 +99,7 @@ class Compolet : IDisposable
         
         for (i = 0; i < variableNamesArray.Length; i++)
         {
-            variables[i] = (String)variableNamesArray[i];
+            variables[i] = variableNamesArray[i];
         }
 
         return variables;
@@ -120,8 +120,7 @@ class Compolet : IDisposable
         {
             do
             {
-                string text = arrayTags[i];
-                variables[i] = text;
+                variables[i] = arrayTags[i];
                 i = i + 1;
             } while (i < length);
         }
